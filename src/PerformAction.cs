@@ -4,6 +4,20 @@ using System.Collections.Generic;
 using UnityEngine.UI;
 
 
+/// <summary>
+/// The paint objects of one bike, indexed [bike-1].paint[paint-1].
+/// </summary>
+[System.Serializable]
+public class PaintCollection
+{
+    public GameObject[] paint;
+}
+
+[System.Serializable]
+public class VinylCollection
+{
+    public GameObject[] vinyl;
+}
 
 /// <summary>
 /// Trigger volume on a workstation; its own tag picks the job, and the player must hold the
