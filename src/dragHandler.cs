@@ -68,6 +68,13 @@ public class dragHandler : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndD
 		}
 	}
 
+	void OnTriggerStay (Collider col)
+	{
+		if (col.transform == targetPos) {
+			Snap ();
+		}
+	}
+
 	public void OnBeginDrag (PointerEventData eventData)
 	{
 		snap = false;

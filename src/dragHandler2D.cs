@@ -46,12 +46,20 @@ public class dragHandler2D : MonoBehaviour, IBeginDragHandler, IDragHandler, IEn
 
 	public void OnEndDrag (PointerEventData eventData)
 	{
+		snap = true;
 		if (gameObject.name == "Brush") {
 			fadeOut [GameManager.Instance.bike-1].FadeOut (false);
 		} else if (gameObject.name == "Hand") {
 			spr [GameManager.Instance.bike-1].fadeOut [GameManager.Instance.vinyl-1].Fadein (false);
 		}
 
+	}
+
+	void OnTriggerStay2D (Collider2D col)
+	{
+		if (col.transform == targetPos) {
+			Snap ();
+		}
 	}
 
 	/// <summary>
@@ -72,7 +80,7 @@ public class dragHandler2D : MonoBehaviour, IBeginDragHandler, IDragHandler, IEn
 				print ("show some instruciton for next  task");
 			}
 			gameObject.tag = "collided";
-			GetComponent<dragHandler> ().enabled = false;
+			GetComponent<dragHandler2D> ().enabled = false;
 			snap = false;
 			gameObject.transform.position = targetPos.position;
 			gameObject.transform.rotation = targetPos.rotation;
