@@ -20,6 +20,9 @@ public class PaintSelection : MonoBehaviour {
 	void OnEnable(){
 		ConsoliAds.onRewardedVideoAdCompletedEvent += UnlockButton;
 	}
+	void OnDisable(){
+		ConsoliAds.onRewardedVideoAdCompletedEvent -= UnlockButton;
+	}
 	void UnlockButton(){
 		// btn holds the 1-based index set by ShowRewardVideo; button n unlocks preference
 		// Paint(n+1).
