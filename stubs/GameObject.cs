@@ -282,7 +282,7 @@ namespace UnityEngine
 		{
 			foreach (FieldInfo field in target.GetType ().GetFields (BindingFlags.Instance | BindingFlags.Public)) {
 				Type type = field.FieldType;
-				if (field.IsNotSerialized || field.GetValue (target) != null) {
+				if (field.IsDefined (typeof(NonSerializedAttribute), false) || field.GetValue (target) != null) {
 					continue;
 				}
 				if (type == typeof(string)) {
