@@ -4,18 +4,22 @@ using Xunit;
 
 public class SelectionTests
 {
+	static PaintSelection Paints (GameScene s)
+	{
+		PaintSelection selection = s.mechanic.paintSelectionDialog.AddComponent<PaintSelection> ();
+		selection.paintDialog = s.mechanic.paintSelectionDialog;
+		selection.paintButton = World.Buttons (4, selection.paintDialog);
+		selection.lockButton = World.Buttons (4, selection.paintDialog);
+		return selection;
+	}
+
 	[Fact]
 	public void PaintIsPickedAndALockedOneUnlocksAfterARewardedAd ()
 	{
 		World.FreshInstall ();
 		ConsoliAds.Instance.initialize (true);
 		PaintSelection selection = null;
-		GameScene scene = World.Game (9, s => {
-			selection = s.mechanic.paintSelectionDialog.AddComponent<PaintSelection> ();
-			selection.paintDialog = s.mechanic.paintSelectionDialog;
-			selection.paintButton = World.Buttons (4, selection.paintDialog);
-			selection.lockButton = World.Buttons (4, selection.paintDialog);
-		});
+		GameScene scene = World.Game (9, s => selection = Paints (s));
 		Engine.Frame ();
 		scene.mechanic.SelectTool (1);
 		selection.ShowRewardVideo (2);
@@ -64,10 +68,7 @@ public class SelectionTests
 		PaintSelection paints = null;
 		VinylSelection vinyls = null;
 		GameScene scene = World.Game (9, s => {
-			paints = s.mechanic.paintSelectionDialog.AddComponent<PaintSelection> ();
-			paints.paintDialog = s.mechanic.paintSelectionDialog;
-			paints.paintButton = World.Buttons (4, paints.paintDialog);
-			paints.lockButton = World.Buttons (4, paints.paintDialog);
+			paints = Paints (s);
 			vinyls = Vinyls (s);
 		});
 		Engine.Frame ();
