@@ -146,8 +146,8 @@ public static class Scenes
 		sfx.LevelCompleteSFX = new AudioClip ();
 		sfx.LevelFailedSFX = new AudioClip ();
 
-		s.toolMarker = Make ("Tool marker");
 		s.rack = Make ("Tool rack", null, "Tools");
+		s.toolMarker = Make ("Tool marker", s.rack);
 		s.rack.AddComponent<BoxCollider> ().isTrigger = true;
 		s.rack.transform.position = new Vector3 (4, 0, 0);
 		s.station = s.Station ("Lights");
