@@ -15,7 +15,7 @@ public class FittingTests
 		SwipeHandler[] screws = new SwipeHandler[2];
 		GameScene scene = World.Game (1, s => {
 			for (int i = 0; i < screws.Length; i++) {
-				screws [i] = World.Ui<Image> ("Screw " + i, s.tailLightDialog).gameObject.AddComponent<SwipeHandler> ();
+				screws [i] = Scenes.Ui<Image> ("Screw " + i, s.tailLightDialog).gameObject.AddComponent<SwipeHandler> ();
 				screws [i].enabled = false;
 				screws [i].dialog = s.messageDialog;
 				screws [i].dialogTxt = s.messageText;
@@ -23,8 +23,8 @@ public class FittingTests
 				screws [i].screwSqueak = screws [i].gameObject.AddComponent<AudioSource> ();
 			}
 			for (int i = 0; i < lights.Length; i++) {
-				lights [i] = World.Ui<Image> ("Light " + i, s.tailLightDialog).gameObject.AddComponent<dragHandler> ();
-				lights [i].targetPos = World.Ui<BoxCollider> ("Target " + i, s.tailLightDialog).transform;
+				lights [i] = Scenes.Ui<Image> ("Light " + i, s.tailLightDialog).gameObject.AddComponent<dragHandler> ();
+				lights [i].targetPos = Scenes.Ui<BoxCollider> ("Target " + i, s.tailLightDialog).transform;
 				lights [i].targetPos.position = new Vector3 (i, 2, 0);
 				lights [i].audioTailLight = lights [i].gameObject.AddComponent<AudioSource> ();
 				lights [i].Dialog = s.messageDialog;
@@ -69,8 +69,8 @@ public class FittingTests
 		World.FreshInstall ();
 		dragHandler2D light = null;
 		GameScene scene = World.Game (1, s => {
-			light = World.Ui<Image> ("Light", s.tailLightDialog).gameObject.AddComponent<dragHandler2D> ();
-			light.targetPos = World.Ui<BoxCollider2D> ("Target", s.tailLightDialog).transform;
+			light = Scenes.Ui<Image> ("Light", s.tailLightDialog).gameObject.AddComponent<dragHandler2D> ();
+			light.targetPos = Scenes.Ui<BoxCollider2D> ("Target", s.tailLightDialog).transform;
 			light.targetPos.position = new Vector3 (3, 2, 0);
 		});
 		scene.tailLightDialog.SetActive (true);
@@ -94,18 +94,18 @@ public class FittingTests
 		GameScene scene = World.Game (1, s => {
 			s.batteryDialog.tag = "BatteryDialog";
 			charging = s.batteryDialog.AddComponent<BatteryCharging> ();
-			lever = World.Ui<Image> ("Lever2", s.batteryDialog).gameObject.AddComponent<dragHandler> ();
+			lever = Scenes.Ui<Image> ("Lever2", s.batteryDialog).gameObject.AddComponent<dragHandler> ();
 			lever.resetPosition = true;
 			lever.transform.position = new Vector3 (1, 1, 0);
-			World.Ui<Button> ("Disconnect", s.batteryDialog).enabled = false;
-			World.Ui<Animator> ("Charging", s.batteryDialog).enabled = false;
+			Scenes.Ui<Button> ("Disconnect", s.batteryDialog).enabled = false;
+			Scenes.Ui<Animator> ("Charging", s.batteryDialog).enabled = false;
 			charging.batteryCharge = s.batteryDialog.AddComponent<AudioSource> ();
 			charging.wire = Scenes.Hidden ("Wire");
 			charging.wireAnimation = Scenes.Hidden ("Wire animation");
 			charging.pos = Scenes.Make ("Lever on").transform;
 			charging.pos.position = new Vector3 (5, 5, 0);
 			charging.box = lever.GetComponent<BoxCollider> ();
-			power = World.Ui<BoxCollider> ("Power");
+			power = Scenes.Ui<BoxCollider> ("Power");
 			power.tag = "Power";
 		});
 		scene.batteryDialog.SetActive (true);
@@ -154,13 +154,13 @@ public class FittingTests
 		GameScene scene = World.Game (5, s => {
 			s.manager.Levels [4].Objective = 2;
 			GameObject dialog = s.punctureDialog;
-			water = World.Ui<BoxCollider> ("Water", dialog);
+			water = Scenes.Ui<BoxCollider> ("Water", dialog);
 			water.tag = "Water";
 			GameObject bubbles = Scenes.Hidden ("Bubbles", dialog), pin = Scenes.Hidden ("Pin", dialog), gauge = Scenes.Hidden ("Gauge", dialog);
-			Image[] tire = { World.Ui<Image> ("Tyre inflated", dialog), World.Ui<Image> ("Tyre flat", dialog) };
-			Text count = World.Ui<Text> ("Pressure", dialog);
+			Image[] tire = { Scenes.Ui<Image> ("Tyre inflated", dialog), Scenes.Ui<Image> ("Tyre flat", dialog) };
+			Text count = Scenes.Ui<Text> ("Pressure", dialog);
 			for (int i = 0; i < spots.Length; i++) {
-				GameObject spot = World.Ui<Image> ("Puncture " + i, World.Ui<Button> ("Patch " + i, dialog).gameObject).gameObject;
+				GameObject spot = Scenes.Ui<Image> ("Puncture " + i, Scenes.Ui<Button> ("Patch " + i, dialog).gameObject).gameObject;
 				spot.AddComponent<BoxCollider> ();
 				spots [i] = spot.AddComponent<PunctureWork> ();
 				spots [i].bubbles = bubbles;

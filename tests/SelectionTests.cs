@@ -87,9 +87,9 @@ public class SelectionTests
 		dragHandler brush = null;
 		ImageFadeOut oldPaint = null;
 		GameScene scene = World.Game (9, s => {
-			oldPaint = World.Ui<Image> ("Old paint", s.paintingDialog).gameObject.AddComponent<ImageFadeOut> ();
+			oldPaint = Scenes.Ui<Image> ("Old paint", s.paintingDialog).gameObject.AddComponent<ImageFadeOut> ();
 			oldPaint.paintDialog = s.paintingDialog;
-			brush = World.Ui<Image> ("Brush", s.paintingDialog).gameObject.AddComponent<dragHandler> ();
+			brush = Scenes.Ui<Image> ("Brush", s.paintingDialog).gameObject.AddComponent<dragHandler> ();
 			brush.paintSound = brush.gameObject.AddComponent<AudioSource> ();
 			brush.paintAnim = Scenes.Hidden ("Paint animation");
 			brush.fadeOut = new[] { oldPaint };
@@ -119,12 +119,12 @@ public class SelectionTests
 		dragHandler hand = null;
 		ImageFadeOut vinyl = null;
 		GameScene scene = World.Game (9, s => {
-			Image image = World.Ui<Image> ("Vinyl", s.vinylDialog);
+			Image image = Scenes.Ui<Image> ("Vinyl", s.vinylDialog);
 			image.color = new Color (1, 1, 1, 0);
 			vinyl = image.gameObject.AddComponent<ImageFadeOut> ();
 			vinyl.fadeOut = false;
 			vinyl.paintDialog = s.vinylDialog;
-			hand = World.Ui<Image> ("Hand", s.vinylDialog).gameObject.AddComponent<dragHandler> ();
+			hand = Scenes.Ui<Image> ("Hand", s.vinylDialog).gameObject.AddComponent<dragHandler> ();
 			hand.vinylSound = hand.gameObject.AddComponent<AudioSource> ();
 			hand.spr = new[] { new SpriteCollection { fadeOut = new[] { vinyl } } };
 		});

@@ -73,16 +73,11 @@ static class World
 		return output.ToString ();
 	}
 
-	public static T Ui<T> (string name, GameObject parent = null) where T : Component
-	{
-		return Scenes.Ui<T> (name, parent);
-	}
-
 	public static Button[] Buttons (int count, GameObject parent)
 	{
 		Button[] buttons = new Button[count];
 		for (int i = 0; i < count; i++) {
-			buttons [i] = Ui<Button> ("Button " + i, parent);
+			buttons [i] = Scenes.Ui<Button> ("Button " + i, parent);
 		}
 		return buttons;
 	}
