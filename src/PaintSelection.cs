@@ -8,7 +8,7 @@ public class PaintSelection : MonoBehaviour {
 	public void ShowRewardVideo(int btn1){
 		print ("called");
 		btn = btn1;
-		ConsoliAds.Instance.ShowInterstitial (5);
+		ConsoliAds.Instance.ShowRewardedVideo (5);
 	}
 	int btn = -1;
 

@@ -14,7 +14,7 @@ public class VinylSelection : MonoBehaviour
 	public void ShowRewardVideo (int btn1)
 	{
 		btn=btn1;
-		ConsoliAds.Instance.ShowInterstitial (5);
+		ConsoliAds.Instance.ShowRewardedVideo (5);
 	}
 
 	public void SelectPaint (int paint)

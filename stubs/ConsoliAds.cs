@@ -1,5 +1,5 @@
-// A plain stand-in for the ConsoliAds ad SDK: no ad network is here, so an ad shown after
-// initialize counts as watched to its end.
+// A plain stand-in for the ConsoliAds ad SDK: no ad network is here, so a rewarded video shown
+// after initialize counts as watched to its end.
 using System;
 
 public class ConsoliAds
@@ -34,9 +34,9 @@ public class ConsoliAds
 	}
 
 	/// <summary>
-	/// Shows nothing before initialize; after it the ad is watched and the reward event raised.
+	/// Shows nothing before initialize; after it the video is watched and the reward event raised.
 	/// </summary>
-	public void ShowInterstitial (int sceneIndex)
+	public void ShowRewardedVideo (int sceneIndex)
 	{
 		if (initialized && onRewardedVideoAdCompletedEvent != null) {
 			onRewardedVideoAdCompletedEvent ();
