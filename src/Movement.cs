@@ -34,7 +34,7 @@ public class Movement : MonoBehaviour {
 			myRigidbody.isKinematic = wasKinematic;
 		}
 		drag = false;
-		GameManager.Instance.isTouchUp = false;
+		GameManager.Instance.isTouchUp = true;
 	}
 	void DragFunction(){
 		// Reusing the object's screen depth keeps the drag at its current camera distance.
