@@ -87,10 +87,10 @@ public class SwipeHandler : MonoBehaviour, IBeginDragHandler, IDragHandler, IEnd
 		if (rotate) {
 			
 			// Turns at 100 degrees per second clockwise. In taillight mode it also shrinks by
-			// 0.005 on each axis every frame.
+			// 0.15 on each axis every second.
 			transform.Rotate (0, 0, Time.deltaTime * -100);
 			if (taillight) {
-				transform.localScale = new Vector3 (transform.localScale.x - 0.005f, transform.localScale.y - 0.005f, transform.localScale.z - 0.005f);
+				transform.localScale = new Vector3 (transform.localScale.x - Time.deltaTime * 0.15f, transform.localScale.y - Time.deltaTime * 0.15f, transform.localScale.z - Time.deltaTime * 0.15f);
 			}
 		}
 	}
