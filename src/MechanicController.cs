@@ -133,7 +133,7 @@ public class MechanicController : MonoBehaviour {
 				toolMarker.SetActive (false);
 			} 
 			else if (GameManager.Instance.CurrentLevel == 9) {
-				UnityEngine.Material[] material = bike [GameManager.Instance.bike - 1].GetComponent<MeshRenderer> ().materials;
+				Material[] material = bike [GameManager.Instance.bike - 1].materials;
 				for (int i = 0; i < material.Length; i++) {
 					material [i].color = col [GameManager.Instance.paint - 1];
 				}

@@ -40,7 +40,7 @@ public class Movement : MonoBehaviour {
 		// Reusing the object's screen depth keeps the drag at its current camera distance.
 		float DistanceFromCrum = Camera.main.WorldToScreenPoint (gameObject.transform.position).z;
 		Vector3 MousePos = Camera.main.ScreenToWorldPoint (new Vector3 (Input.mousePosition.x, Input.mousePosition.y, DistanceFromCrum));
-		transform.position = new Vector3 (MousePos.x,MousePos.y,MousePos.z);
+		transform.position = MousePos;
 	}
 
 }

@@ -362,7 +362,7 @@ public class PerformAction : MonoBehaviour
     {
         playerControls.transform.localScale = new Vector2(0, 0);
         pos.position = spawnPoint.position;
-        pos.transform.rotation = spawnPoint.rotation;
+        pos.rotation = spawnPoint.rotation;
         heroController.joystickEnabled = false;
         actionToolHolder.SetActive(true);
         progressBar.fillAmount = 0;

@@ -144,7 +144,7 @@ public class PunctureWork : MonoBehaviour
 			InvokeRepeating ("Timer", 0f, 0.2f);
 		} else {
 			CancelInvoke ();
-			if (counter < 30 || counter > 30) {
+			if (counter != 30) {
 				tire [0].color = new Color (255, 255, 255, 0);
 				tire [1].color = new Color (255, 255, 255, 255);
 				txt.text = "0";

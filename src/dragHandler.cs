@@ -44,7 +44,7 @@ public class dragHandler : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndD
 
 	void Start ()
 	{
-		beginPos = new Vector3 (transform.position.x, transform.position.y, transform.position.z);
+		beginPos = transform.position;
 		print (beginPos);
 	}
 
