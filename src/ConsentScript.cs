@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class ConsentScript : MonoBehaviour {
 
-	GameObject dilog;
+	GameObject dialog;
 
 	public string PrivacyPolicyLink;          //inspector - settings 
 	public string TermConditionsLink;
@@ -15,14 +15,14 @@ public class ConsentScript : MonoBehaviour {
 		if(PlayerPrefs.GetInt("IsFirsttime",0)==0)
 		{
 		// The consent dialog must be the first child of this object.
-		dilog=transform.GetChild(0).gameObject;
+		dialog=transform.GetChild(0).gameObject;
 
 		// An empty inspector field falls back to the built-in link.
 		if(PrivacyPolicyLink==string.Empty)
 		{
 		PrivacyPolicyLink=TempPrivacyPolicyLink;
 		}
-			dilog.SetActive(true);
+			dialog.SetActive(true);
 		}
 		else
 		{
@@ -48,7 +48,7 @@ public class ConsentScript : MonoBehaviour {
 		// Persisting the flag first keeps the dialog from showing again on later launches.
 		PlayerPrefs.SetInt("IsFirsttime",1);
 		ConsoliAds.Instance.initialize(true);
-		dilog.SetActive(false);
+		dialog.SetActive(false);
 
 	}
 }

@@ -38,8 +38,8 @@ public class Movement : MonoBehaviour {
 	}
 	void DragFunction(){
 		// Reusing the object's screen depth keeps the drag at its current camera distance.
-		float DistanceFromCrum = Camera.main.WorldToScreenPoint (gameObject.transform.position).z;
-		Vector3 MousePos = Camera.main.ScreenToWorldPoint (new Vector3 (Input.mousePosition.x, Input.mousePosition.y, DistanceFromCrum));
+		float DistanceFromCamera = Camera.main.WorldToScreenPoint (gameObject.transform.position).z;
+		Vector3 MousePos = Camera.main.ScreenToWorldPoint (new Vector3 (Input.mousePosition.x, Input.mousePosition.y, DistanceFromCamera));
 		transform.position = MousePos;
 	}
 

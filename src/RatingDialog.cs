@@ -12,49 +12,49 @@ public class RatingDialog : MonoBehaviour {
 	public  GameObject RateUsDilog;
 
 	void Start () {
-		HideDilaog ();
+		HideDialog ();
 		int launchCount = PlayerPrefs.GetInt (PREF_NO_OF_TIMES_PLAYED, 0);
 		launchCount = launchCount + 1;
 		PlayerPrefs.SetInt (PREF_NO_OF_TIMES_PLAYED,launchCount);
 		// An unset response reads as LATER, so the first prompt comes on the third launch; after
 		// RATEUS it returns every tenth launch, after NO every sixth.
 		if (PlayerPrefs.GetInt (PREF_RATING_RESPONSE, RATING_RESPONSE_LATER) == RATING_RESPONSE_RATEUS && launchCount == 10) {
-			showDilaog ();
+			showDialog ();
 			// The count restarts at zero whenever the dialog shows, so each threshold is counted
 			// from the last prompt, not from install.
 			PlayerPrefs.SetInt (PREF_NO_OF_TIMES_PLAYED,0);
 		}
 		else if(PlayerPrefs.GetInt (PREF_RATING_RESPONSE, RATING_RESPONSE_LATER) == RATING_RESPONSE_LATER && launchCount == 3){
-			showDilaog ();
+			showDialog ();
 			PlayerPrefs.SetInt (PREF_NO_OF_TIMES_PLAYED,0);
 		}
 		else if(PlayerPrefs.GetInt (PREF_RATING_RESPONSE, RATING_RESPONSE_LATER) == RATING_RESPONSE_NO && launchCount == 6){
-			showDilaog ();
+			showDialog ();
 			PlayerPrefs.SetInt (PREF_NO_OF_TIMES_PLAYED,0);
 		}
 	}
 
-	void showDilaog(){
+	void showDialog(){
 		RateUsDilog.SetActive (true);
 	}
 
-	void HideDilaog(){
+	void HideDialog(){
 		RateUsDilog.SetActive (false);
 	}
 	public void eventHandler(string btnTag){
 		switch (btnTag) {
 		case "no":
 			PlayerPrefs.SetInt (PREF_RATING_RESPONSE, RATING_RESPONSE_NO);
-			HideDilaog ();
+			HideDialog ();
 			break;
 		case "yes":
 			PlayerPrefs.SetInt (PREF_RATING_RESPONSE, RATING_RESPONSE_RATEUS);
 			Application.OpenURL (ConsoliAds.Instance.RateUsURL ());
-			HideDilaog ();
+			HideDialog ();
 			break;
 		case "later":
 			PlayerPrefs.SetInt (PREF_RATING_RESPONSE, RATING_RESPONSE_LATER);
-			HideDilaog ();
+			HideDialog ();
 			break;
 		}
 	}
